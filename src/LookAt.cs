@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class LookAt : MonoBehaviour {
+
+	public Transform target;
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+
+	// Update is called once per frame
+	void Update () {
+		// Runs every frame, overwriting any rotation set elsewhere.
+		transform.LookAt (target);
+	}
+}
