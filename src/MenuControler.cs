@@ -34,7 +34,7 @@ public class MenuControler : MonoBehaviour {
 
 	public void level (string loadScene) {
 		SceneManager.LoadScene (loadScene);
-		Debug.Log ("Loaded Scene" + loadScene);
+		Debug.Log ("Loaded Scene " + loadScene);
 	}
 
 }
