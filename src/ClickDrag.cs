@@ -127,8 +127,7 @@ public class ClickDrag : MonoBehaviour {
 
 		// Forced every frame so collisions cannot lift, drop or tip the block.
 		transform.position = new Vector3(transform.position.x, gameY, transform.position.z);
-		Quaternion rotation = Quaternion.Euler (0, 0, 0);
-		transform.rotation = rotation;
+		transform.rotation = Quaternion.identity;
 
 	}
 }

@@ -21,6 +21,7 @@ namespace UnityEngine {
 
 	public struct Quaternion {
 		internal N.Quaternion q;
+		public static Quaternion identity => Euler (0, 0, 0);
 		public static Quaternion Euler (float x, float y, float z) =>
 			new Quaternion { q = N.Quaternion.CreateFromYawPitchRoll (y * Mathf.Deg2Rad, x * Mathf.Deg2Rad, z * Mathf.Deg2Rad) };
 		public static Vector3 operator * (Quaternion r, Vector3 v) => N.Vector3.Transform (v, r.q);
@@ -49,7 +50,7 @@ namespace UnityEngine {
 
 	public class Transform : Component {
 		public Vector3 position;
-		public Quaternion rotation = Quaternion.Euler (0, 0, 0);
+		public Quaternion rotation = Quaternion.identity;
 
 		public void LookAt (Transform target) {
 			N.Vector3 d = N.Vector3.Normalize (target.position - position);

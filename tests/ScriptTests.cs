@@ -39,7 +39,7 @@ public class ScriptTests {
 		Rigidbody rb = block.GetComponent<Rigidbody> ();
 		Assert.Equal ((false, new Vector3 (2, 0, 0)), (rb.isKinematic, rb.velocity));
 		Assert.Equal (new Vector3 (0, 0.55f, 0), block.transform.position);
-		Assert.Equal (Quaternion.Euler (0, 0, 0), block.transform.rotation);
+		Assert.Equal (Quaternion.identity, block.transform.rotation);
 		block.SendMessage ("OnMouseUp");
 		Assert.True (rb.isKinematic);
 	}
